@@ -1,0 +1,10 @@
+using UnityEngine.SceneManagement;
+using UnityEngine;
+
+public class SceneSwitch : MonoBehaviour
+{
+    public void SceneSwitcher()
+    {
+        SceneManager.LoadScene("BossBattle");
+    }
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Sends the NavMesh agent toward the negated player position when the player is within lookRadius.
+/// </summary>
+public class Run : MonoBehaviour
+{
+    Transform target;
+    UnityEngine.AI.NavMeshAgent agent;
+
+    public float lookRadius = 10f;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // PlayerManager.instance and its player must be set before this Start runs.
+        target = PlayerManager.instance.player.transform;
+        agent = GetComponent<UnityEngine.AI.NavMeshAgent>();
+    }
+
+    void OnDrawGizmosSelected()
+    {
+        Gizmos.color = Color.red;
+        Gizmos.DrawWireSphere(transform.position, lookRadius);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+        // Negating both points leaves the distance unchanged.
+        float distance = Vector3.Distance(-target.position, -transform.position);
+
+        if (distance <= lookRadius)
+        {
+            // The destination is the player's position mirrored through the origin.
+            agent.SetDestination(-target.position);
+
+        }
+    }
+}
