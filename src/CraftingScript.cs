@@ -47,6 +47,8 @@ public class CraftingScript : MonoBehaviour
         // Blacksmith and Jeweler items are offered only when their boostAmount is one above the
         // level SlotCheck returns for that slot. This offers the next tier only.
         if(_PInv._pProf != PlayerProfession.Apothecary){
+            // Cleared first, so that an offer from the last listing does not linger.
+            _ActualCraftables = new Item[6];
             foreach(Item item in _AllCraftableItems){
                 int lvlCheck = _PInv.SlotCheck(item._IType);
                 if(lvlCheck+1 == item.boostAmount){

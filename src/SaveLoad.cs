@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
+using System.Reflection;
 public class SaveLoad : MonoBehaviour
 {
     public static SaveLoad current;
@@ -28,6 +29,10 @@ public class SaveLoad : MonoBehaviour
             FileStream file = File.Open(Application.persistentDataPath + "/savedCharacter." + "char", FileMode.Open);
             charInv = (CharacterInventory)bf.Deserialize(file);
             file.Close();
+            // The loaded values go onto the player that the game reads.
+            foreach(FieldInfo field in typeof(CharacterInventory).GetFields(BindingFlags.Public | BindingFlags.Instance)){
+                field.SetValue(CharacterInventory.current, field.GetValue(charInv));
+            }
             
         }
     }

@@ -12,7 +12,7 @@ public class Movement : MonoBehaviour
     public float moveSpeed = 300f;
     private float ScreenWidth;
 
-    public TimeManager timeManager;
+    public TimeScript timeManager;
 
 	// Use this for initialization
 	void Start () {

@@ -1,0 +1,1 @@
+public enum ItemType { Weapon, Armor, Accessory, Concoction }

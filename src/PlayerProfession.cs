@@ -1,0 +1,1 @@
+public enum PlayerProfession { Apothecary, Blacksmith, Jeweler }

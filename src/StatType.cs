@@ -1,0 +1,1 @@
+public enum StatType { Strength, Agility, Intellect }

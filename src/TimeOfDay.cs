@@ -1,0 +1,1 @@
+public enum TimeOfDay { Morning, Afternoon, Evening, Night }
