@@ -28,10 +28,10 @@ public static class Program
             switch (w.FirstOrDefault())
             {
                 case "click":
-                    bool counted = w.Length > 2 && int.TryParse(w[^1], out n);
-                    Button b = Engine.All().Where(g => g.name == Name(w, counted ? 1 : 0)).Select(g => g.GetComponent<Button>()).Where(x => x != null).Skip(n - 1).FirstOrDefault();
-                    if (b == null) said = "no button " + Name(w, counted ? 1 : 0) + "\n";
-                    else if (!b.interactable) said = Name(w, counted ? 1 : 0) + " is not interactable\n";
+                    string name = Name(w, w.Length > 2 && int.TryParse(w[^1], out n) ? 1 : 0);
+                    Button b = Engine.All().Where(g => g.name == name).Select(g => g.GetComponent<Button>()).Where(x => x != null).Skip(n - 1).FirstOrDefault();
+                    if (b == null) said = "no button " + name + "\n";
+                    else if (!b.interactable) said = name + " is not interactable\n";
                     else b.onClick.Invoke();
                     break;
                 case "frame":
@@ -52,8 +52,9 @@ public static class Program
                     break;
                 case "tag":
                 case "trigger":
-                    GameObject o = GameObject.Find(Name(w, w[0] == "tag" ? 1 : 0));
-                    if (o == null) said = "no object " + Name(w, w[0] == "tag" ? 1 : 0) + "\n";
+                    string named = Name(w, w[0] == "tag" ? 1 : 0);
+                    GameObject o = GameObject.Find(named);
+                    if (o == null) said = "no object " + named + "\n";
                     else if (w[0] == "tag") o.tag = w[^1];
                     else o.SendMessage("OnTriggerEnter2D");
                     break;
