@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
-using System.Reflection;
 public class SaveLoad : MonoBehaviour
 {
     public static SaveLoad current;
@@ -16,7 +15,7 @@ public class SaveLoad : MonoBehaviour
         charInv = CharacterInventory.current;
         BinaryFormatter bf = new BinaryFormatter();
         FileStream file = File.Create(Application.persistentDataPath + "/savedCharacter." + "char");
-        bf.Serialize(file, charInv);
+        bf.Serialize(file, JsonUtility.ToJson(charInv));
         file.Close();
       
         
@@ -27,12 +26,9 @@ public class SaveLoad : MonoBehaviour
         {
             BinaryFormatter bf = new BinaryFormatter();
             FileStream file = File.Open(Application.persistentDataPath + "/savedCharacter." + "char", FileMode.Open);
-            charInv = (CharacterInventory)bf.Deserialize(file);
+            charInv = CharacterInventory.current;
+            JsonUtility.FromJsonOverwrite((string)bf.Deserialize(file), charInv);
             file.Close();
-            // The loaded values go onto the player that the game reads.
-            foreach(FieldInfo field in typeof(CharacterInventory).GetFields(BindingFlags.Public | BindingFlags.Instance)){
-                field.SetValue(CharacterInventory.current, field.GetValue(charInv));
-            }
             
         }
     }

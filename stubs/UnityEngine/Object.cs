@@ -1,19 +1,20 @@
 // Stand-in for the Unity engine, not the engine itself: plain .NET versions of the UnityEngine
-// objects, components, lifecycle, scene loading and resources that the game's scripts call, with a
-// frame step that the host drives. It draws nothing.
+// objects, components, lifecycle, scene loading, resources and JSON that the game's scripts call,
+// with a frame step that the host drives. It draws nothing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Text.Json;
+using System.Text.Json.Nodes;
 
 namespace UnityEngine
 {
-    [Serializable]
     public class Object
     {
-        [NonSerialized] internal bool destroyed;
+        internal bool destroyed;
         public string name { get; set; }
 
         public static implicit operator bool(Object o) => o != null && !o.destroyed;
@@ -130,10 +131,9 @@ namespace UnityEngine
         public static GameObject FindGameObjectWithTag(string tag) => Engine.All().FirstOrDefault(g => g.tag == tag);
     }
 
-    [Serializable]
     public class Component : Object
     {
-        [NonSerialized] internal GameObject go;
+        internal GameObject go;
         public GameObject gameObject => go;
         public Transform transform => go.transform;
         public T GetComponent<T>() => go.GetComponent<T>();
@@ -160,10 +160,9 @@ namespace UnityEngine
         }
     }
 
-    [Serializable]
     public class MonoBehaviour : Component
     {
-        [NonSerialized] internal bool awoken, started;
+        internal bool awoken, started;
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.timers.Add((this, methodName, Time.time + time, repeatRate));
@@ -179,6 +178,54 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
+
+    /// <summary>An object's public fields as JSON. A reference to an engine object is written as its
+    /// instance ID, which stands for that object while the program runs; an unknown ID reads as
+    /// null.</summary>
+    public static class JsonUtility
+    {
+        static readonly List<Object> ids = new List<Object> { null };
+        static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
+
+        static FieldInfo[] Fields(object o) => o.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public);
+        static bool IsObject(Type t) => typeof(Object).IsAssignableFrom(t);
+
+        public static string ToJson(object obj)
+        {
+            var json = new JsonObject();
+            foreach (FieldInfo f in Fields(obj)) json[f.Name] = Write(f.GetValue(obj), f.FieldType);
+            return json.ToJsonString();
+        }
+
+        public static void FromJsonOverwrite(string json, object objectToOverwrite)
+        {
+            JsonObject data = JsonNode.Parse(json).AsObject();
+            foreach (FieldInfo f in Fields(objectToOverwrite))
+                if (data.TryGetPropertyValue(f.Name, out JsonNode v)) f.SetValue(objectToOverwrite, Read(v, f.FieldType));
+        }
+
+        static JsonNode Write(object v, Type t)
+        {
+            if (IsObject(t))
+            {
+                if (!ids.Contains((Object)v)) ids.Add((Object)v);
+                return new JsonObject { ["instanceID"] = ids.IndexOf((Object)v) };
+            }
+            if (t.IsArray && IsObject(t.GetElementType()))
+                return new JsonArray(((Array)v).Cast<object>().Select(e => Write(e, t.GetElementType())).ToArray());
+            return JsonSerializer.SerializeToNode(v, t, options);
+        }
+
+        static object Read(JsonNode v, Type t)
+        {
+            if (IsObject(t)) return ids.ElementAtOrDefault((int)v["instanceID"]);
+            if (!t.IsArray || !IsObject(t.GetElementType())) return v.Deserialize(t, options);
+            JsonArray a = v.AsArray();
+            Array array = Array.CreateInstance(t.GetElementType(), a.Count);
+            for (int i = 0; i < a.Count; i++) array.SetValue(Read(a[i], t.GetElementType()), i);
+            return array;
+        }
+    }
 
     public static class Resources
     {
