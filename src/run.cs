@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Sends the NavMesh agent toward the negated player position when the player is within lookRadius.
+/// Sends the NavMesh agent away from the player when the player is within lookRadius.
 /// </summary>
 public class Run : MonoBehaviour
 {
@@ -33,8 +33,8 @@ public class Run : MonoBehaviour
 
         if (distance <= lookRadius)
         {
-            // The destination is the player's position mirrored through the origin.
-            agent.SetDestination(-target.position);
+            // The destination lies as far beyond this agent as the player is behind it.
+            agent.SetDestination(transform.position + (transform.position - target.position));
 
         }
     }

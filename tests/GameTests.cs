@@ -210,11 +210,11 @@ public class GameTests
     }
 
     [Fact]
-    public void RunnerHeadsForTheMirroredPlayer()
+    public void RunnerFleesFromThePlayer()
     {
         Boss();
         Do("frame 200");
-        Assert.Equal(0, Vector3.Distance(At("Runner"), new Vector3(-2, -1, 0)), 3);
+        Assert.True(Vector3.Distance(At("Runner"), At("Hero")) > 10);
     }
 
     [Fact]
