@@ -56,14 +56,13 @@ public class RogueTouch : MonoBehaviour
 
             }
 
-            else if (Input.GetMouseButtonUp(0) && gObj)
-            {
+        }
 
-                // Inside the held-button block, ButtonUp is rarely true, so this release branch
-                // seldom runs.
-                gObj = null;
+        else if (Input.GetMouseButtonUp(0) && gObj)
+        {
 
-            }
+            // On release the object is let go, so a later click that misses moves nothing.
+            gObj = null;
 
         }
 

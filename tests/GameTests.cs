@@ -233,6 +233,8 @@ public class GameTests
         Boss();
         Do("mouse 10 10", "mouse 20 30");
         Assert.Equal(new Vector3(30, 0.5f, 10), At("Crate"));
+        Do("release", "mouse 50 50");
+        Assert.Equal(new Vector3(30, 0.5f, 10), At("Crate"));
     }
 
     [Fact]
