@@ -63,8 +63,8 @@ public class Movement : MonoBehaviour
 
     private void RunCharacter(float horizontalInput)
     {
-        // Velocity is moveSpeed times deltaTime, so the speed depends on frame time. A touch
-        // exactly on the midpoint moves nothing.
-        characterBody.velocity = new Vector2(horizontalInput * moveSpeed * Time.deltaTime, 0f);
+        // Velocity is moveSpeed times the fixed time step, so the speed is the same at any frame
+        // rate. A touch exactly on the midpoint moves nothing.
+        characterBody.velocity = new Vector2(horizontalInput * moveSpeed * Time.fixedDeltaTime, 0f);
     }
 }

@@ -188,7 +188,9 @@ public class GameTests
         Boss();
         Do("touch 700");
         Assert.Equal(6, GameObject.Find("Hero").GetComponent<Rigidbody2D>().velocity.x, 3);
+        Time.deltaTime = 0.005f;
         Do("touch 100");
+        Time.deltaTime = 0.02f;
         Assert.Equal(-6, GameObject.Find("Hero").GetComponent<Rigidbody2D>().velocity.x, 3);
     }
 

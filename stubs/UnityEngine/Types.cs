@@ -61,11 +61,12 @@ namespace UnityEngine
         public static int Range(int minInclusive, int maxExclusive) => source.Next(minInclusive, maxExclusive);
     }
 
-    /// <summary>time advances by a fixed deltaTime at each frame step.</summary>
+    /// <summary>time advances by a fixed deltaTime at each frame step; fixedDeltaTime is the physics
+    /// step.</summary>
     public static class Time
     {
         public static float time;
-        public static float deltaTime = 0.02f;
+        public static float deltaTime = 0.02f, fixedDeltaTime = 0.02f;
     }
 
     public static class Debug
