@@ -14,9 +14,9 @@ public class SaveLoad : MonoBehaviour
     {
         charInv = CharacterInventory.current;
         BinaryFormatter bf = new BinaryFormatter();
-        FileStream file = File.Create(Application.persistentDataPath + "/savedCharacter." + "char");
-        bf.Serialize(file, JsonUtility.ToJson(charInv));
-        file.Close();
+        using(FileStream file = File.Create(Application.persistentDataPath + "/savedCharacter." + "char")){
+            bf.Serialize(file, JsonUtility.ToJson(charInv));
+        }
       
         
     }
@@ -25,10 +25,10 @@ public class SaveLoad : MonoBehaviour
         if(File.Exists(Application.persistentDataPath + "/savedCharacter." + "char"))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Open(Application.persistentDataPath + "/savedCharacter." + "char", FileMode.Open);
-            charInv = CharacterInventory.current;
-            JsonUtility.FromJsonOverwrite((string)bf.Deserialize(file), charInv);
-            file.Close();
+            using(FileStream file = File.Open(Application.persistentDataPath + "/savedCharacter." + "char", FileMode.Open)){
+                charInv = CharacterInventory.current;
+                JsonUtility.FromJsonOverwrite((string)bf.Deserialize(file), charInv);
+            }
             
         }
     }
