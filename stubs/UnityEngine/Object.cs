@@ -208,8 +208,9 @@ namespace UnityEngine
         {
             if (IsObject(t))
             {
-                if (!ids.Contains((Object)v)) ids.Add((Object)v);
-                return new JsonObject { ["instanceID"] = ids.IndexOf((Object)v) };
+                var o = (Object)v;
+                if (!ids.Contains(o)) ids.Add(o);
+                return new JsonObject { ["instanceID"] = ids.IndexOf(o) };
             }
             if (t.IsArray && IsObject(t.GetElementType()))
                 return new JsonArray(((Array)v).Cast<object>().Select(e => Write(e, t.GetElementType())).ToArray());
