@@ -28,8 +28,7 @@ public class Run : MonoBehaviour
     void Update()
     {
 
-        // Negating both points leaves the distance unchanged.
-        float distance = Vector3.Distance(-target.position, -transform.position);
+        float distance = Vector3.Distance(target.position, transform.position);
 
         if (distance <= lookRadius)
         {
