@@ -145,7 +145,6 @@ public static class Scenes
         At("Crate", 10, 10, 5).AddComponent<BoxCollider>();
         GameObject knight = At("Knight", -6, -3);
         knight.tag = "Bucket1";
-        knight.AddComponent<CapsuleCollider>();
         Spwash splash = Obj("Splash").AddComponent<Spwash>();
         (splash.splash1, splash.splash2, splash.splash3) = (Splash(splash, 1), Splash(splash, 2), Splash(splash, 3));
         Button back = Btn("Back");

@@ -20,8 +20,6 @@ public class Spwash : MonoBehaviour
 		splash1.GetComponent<ParticleSystem>().enableEmission = false;
 		splash2.GetComponent<ParticleSystem>().enableEmission = false;
 		splash3.GetComponent<ParticleSystem>().enableEmission = false;
-			
-		CapsuleCollider col20 = knight.GetComponent<CapsuleCollider>();
 
 	}
 
@@ -32,7 +30,7 @@ public class Spwash : MonoBehaviour
     }
     void OnTriggerEnter2D()
     {
-		if (knight.gameObject.tag == "Stunner")
+		if (knight.tag == "Stunner")
 		{
 
 

@@ -102,7 +102,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.go.activeInHierarchy);
 
         public void SetActive(bool value)

@@ -28,7 +28,6 @@ namespace UnityEngine
 
     /// <summary>Every collider is a ball of radius 0.5 around its object's position.</summary>
     public class Collider : Component { }
-    public class CapsuleCollider : Collider { }
     public class BoxCollider : Collider { }
 
     public static class Physics
