@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Mouse drag: clicking a collider grabs its object, and the grab offset is stored in m0.
+/// Mouse drag: clicking a collider grabs its object and keeps its offset from the hit point.
 /// </summary>
 public class RogueTouch : MonoBehaviour
 {
     GameObject gObj;
-    Vector3 m0;
+    Vector3 grabOffset;
 
     Ray GenerateMouseRay()
     {
@@ -19,9 +19,7 @@ public class RogueTouch : MonoBehaviour
 
         Vector3 mousePosN = Camera.main.ScreenToWorldPoint(mousePosNear);
 
-        Ray mr = new Ray(mousePosN, mousePosF - mousePosN);
-
-        return mr;
+        return new Ray(mousePosN, mousePosF - mousePosN);
     }
 
     // Update is called once per frame
@@ -38,7 +36,7 @@ public class RogueTouch : MonoBehaviour
 
                 gObj = hit.transform.gameObject;
 
-                m0 = hit.transform.position - hit.point;
+                grabOffset = hit.transform.position - hit.point;
 
 
 
@@ -48,11 +46,11 @@ public class RogueTouch : MonoBehaviour
 
                 Debug.Log(" it works ");
 
-                Vector3 m2 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                Vector3 mouseWorldPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
                 // The axes are remapped on purpose: mouse y goes to x, mouse z goes to y, and the
                 // object's old x goes to z.
-                gObj.transform.position = new Vector3(m2.y + m0.y, m2.z + m0.z, gObj.transform.position.x);
+                gObj.transform.position = new Vector3(mouseWorldPos.y + grabOffset.y, mouseWorldPos.z + grabOffset.z, gObj.transform.position.x);
 
             }
 
