@@ -98,21 +98,21 @@ public class QuestManager : MonoBehaviour
                 
                 
                         GameObject card = Instantiate(baseCard, Basecanvas.transform);
-                    cardScript card1 = card.GetComponent<cardScript>();
+                    cardScript questCard = card.GetComponent<cardScript>();
                     
-                    card1._q = q;
+                    questCard._q = q;
 
-                    card1._Title.text = q._QuestTitle;
-                    card1._Description.text = q._QuestDesc;
-                    card1._QuestStep.text = "CR " + q._CR;
+                    questCard._Title.text = q._QuestTitle;
+                    questCard._Description.text = q._QuestDesc;
+                    questCard._QuestStep.text = "CR " + q._CR;
                     // The _ToD field shows the step progress here, for example "2/3".
-                    card1._ToD.text = q._CurStep + "/" + q._QuestLength;
+                    questCard._ToD.text = q._CurStep + "/" + q._QuestLength;
                     string stats = string.Empty;
                     foreach (StatType st in q._QuestHelp)
                     {
                         stats += st.ToString() + " ";
                     }
-                    card1._QuestHelp.text = stats;
+                    questCard._QuestHelp.text = stats;
                     stats = string.Empty;
                     foreach (Item item in q._QuestReward)
                     {
@@ -129,7 +129,7 @@ public class QuestManager : MonoBehaviour
                     {
                         stats += " " + q._QuestEssence.ToString() + " Essence";
                     }
-                    card1._Reward.text = stats;
+                    questCard._Reward.text = stats;
                     _QuestCards[i] = card;
                     i++;
                 }
@@ -137,13 +137,13 @@ public class QuestManager : MonoBehaviour
         }
     else{
         GameObject card = Instantiate(baseCard, Basecanvas.transform);
-        cardScript card1 = card.GetComponent<cardScript>();
-        card1._Title.text = "No Quests Available";
-        card1._Description.text = "X";
-        card1._QuestStep.text = "X";
-        card1._ToD.text = "X";
-        card1._QuestHelp.text = "X";
-        card1._Reward.text = "X";
+        cardScript questCard = card.GetComponent<cardScript>();
+        questCard._Title.text = "No Quests Available";
+        questCard._Description.text = "X";
+        questCard._QuestStep.text = "X";
+        questCard._ToD.text = "X";
+        questCard._QuestHelp.text = "X";
+        questCard._Reward.text = "X";
         _QuestCards[0] = card;
     }
     }
