@@ -82,12 +82,12 @@ public class ShopScriptTim : MonoBehaviour
     /// but the shop is still rebuilt.
     /// </summary>
     public void BuyItem(int _itemNum){
-        Item shopItem = _ShopItemsSelling[_itemNum];
-        if(_pc.curGP >= shopItem.GPPrice){
-            _pc.curGP -= shopItem.GPPrice;
+        Item item = _ShopItemsSelling[_itemNum];
+        if(_pc.curGP >= item.GPPrice){
+            _pc.curGP -= item.GPPrice;
             // Concoctions go into counters. An unknown name counts as a Potion.
-            if (shopItem._IType == ItemType.Concoction){
-                switch(shopItem._ItemName){
+            if (item._IType == ItemType.Concoction){
+                switch(item._ItemName){
                     case "Potion":
                         _pc.numPotions += 1;
                         break;
@@ -103,7 +103,7 @@ public class ShopScriptTim : MonoBehaviour
                 }
             }
             else{
-            _pc.addItem(shopItem);}
+            _pc.addItem(item);}
         }
         CloseShop();
         SetUpShop();
