@@ -24,10 +24,10 @@ public class inventoryItem : MonoBehaviour
             }
             transform.Find("Bonus").GetComponent<Text>().text = bonusText;
             if(!item.isEquipped){
-                Inventory invin = GameObject.Find("Inventory").GetComponent<Inventory>();
+                Inventory inventory = GameObject.Find("Inventory").GetComponent<Inventory>();
 
                 Button btn = GetComponent<Button>();
-                btn.onClick.AddListener(() => { invin.EquipItem(item); });
+                btn.onClick.AddListener(() => { inventory.EquipItem(item); });
             }
 
 
