@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The game's jobs, through the scenes of the example as a user drives them.</summary>
+/// <summary>The game's screens and minigames, through the scenes of the example as a user drives them.</summary>
 public class GameTests
 {
     public GameTests()
