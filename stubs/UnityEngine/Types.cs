@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    [Serializable]
     public struct Vector3
     {
         public float x, y, z;
@@ -26,7 +25,6 @@ namespace UnityEngine
         public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
     }
 
-    [Serializable]
     public struct Vector2
     {
         public float x, y;
@@ -39,7 +37,6 @@ namespace UnityEngine
         public static Quaternion identity => default;
     }
 
-    [Serializable]
     public struct Color
     {
         public float r, g, b, a;
