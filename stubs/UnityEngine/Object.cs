@@ -80,9 +80,7 @@ namespace UnityEngine
         /// <summary>The root object of o survives SceneManager.LoadScene.</summary>
         public static void DontDestroyOnLoad(Object o)
         {
-            GameObject g = o as GameObject ?? ((Component)o).go;
-            while (g.transform.parent != null) g = g.transform.parent.go;
-            g.keep = true;
+            (o as GameObject ?? ((Component)o).go).root.keep = true;
         }
 
         public static T FindObjectOfType<T>() => Engine.All().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
@@ -102,6 +100,7 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)components[0];
+        internal GameObject root => transform.parent == null ? this : transform.parent.go.root;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.go.activeInHierarchy);
 
         public void SetActive(bool value)
@@ -292,9 +291,7 @@ namespace UnityEngine
         /// <summary>Awake, once, for the behaviours of an active object in the scene.</summary>
         internal static void Wake(GameObject g)
         {
-            GameObject root = g;
-            while (root.transform.parent != null) root = root.transform.parent.go;
-            if (building || !roots.Contains(root) || !g.activeInHierarchy) return;
+            if (building || !roots.Contains(g.root) || !g.activeInHierarchy) return;
             foreach (GameObject x in Tree(g, true))
                 foreach (MonoBehaviour b in x.components.OfType<MonoBehaviour>().ToArray())
                     if (!b.awoken) { b.awoken = true; Call(b, "Awake"); }
