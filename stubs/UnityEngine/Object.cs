@@ -207,8 +207,9 @@ namespace UnityEngine
             if (IsObject(t))
             {
                 var o = (Object)v;
-                if (!ids.Contains(o)) ids.Add(o);
-                return new JsonObject { ["instanceID"] = ids.IndexOf(o) };
+                int id = ids.IndexOf(o);
+                if (id < 0) { id = ids.Count; ids.Add(o); }
+                return new JsonObject { ["instanceID"] = id };
             }
             if (t.IsArray && IsObject(t.GetElementType()))
                 return new JsonArray(((Array)v).Cast<object>().Select(e => Write(e, t.GetElementType())).ToArray());
