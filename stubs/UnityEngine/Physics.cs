@@ -17,7 +17,7 @@ namespace UnityEngine
     public struct Ray
     {
         public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction * (1 / direction.magnitude); }
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
     }
 
     public struct RaycastHit
@@ -37,7 +37,7 @@ namespace UnityEngine
         {
             hitInfo = default;
             float best = float.MaxValue;
-            Vector3 d = direction * (1 / direction.magnitude);
+            Vector3 d = direction.normalized;
             foreach (Collider c in Engine.All().SelectMany(g => g.components).OfType<Collider>())
             {
                 Vector3 to = c.transform.position - origin;
