@@ -143,8 +143,7 @@ public static class Scenes
         (spawner.Enemy, spawner.SpawnRate) = (Engine.Prefab(new GameObject("Enemy")), 1);
         Obj("Dragger").AddComponent<RogueTouch>();
         At("Crate", 10, 10, 5).AddComponent<BoxCollider>();
-        GameObject knight = At("Knight", -6, -3);
-        knight.tag = "Bucket1";
+        At("Knight", -6, -3).tag = "Bucket1";
         Spwash splash = Obj("Splash").AddComponent<Spwash>();
         (splash.splash1, splash.splash2, splash.splash3) = (Splash(splash, 1), Splash(splash, 2), Splash(splash, 3));
         Button back = Btn("Back");
